@@ -1,0 +1,91 @@
+using UnityEngine;
+using System.IO;
+public class slime : MonoBehaviour {
+	int pos;
+	int col;
+	string[] ram = new string[128];
+	public int life = 30;
+	int ii;
+	int sls;
+	int k;
+	public int type;
+	public GameObject bottle;
+	// Use this for initialization
+	void Start () {
+		k = 1;
+		// The save file holds 128 lines, one value per slot. Missing lines become "0", and a
+		// missing file makes the constructor throw.
+		StreamReader myFilereader = new StreamReader(Application.persistentDataPath+ "/all.ram");
+		for(ii = 0; ii < 128;ii++){
+
+			ram[ii]=myFilereader.ReadLine(); 
+			if (ram[ii] == null) {
+				ram[ii] = "0";
+			}
+			print(ii+": "+ram[ii]);
+		}
+
+		myFilereader.Close();
+
+			}
+	
+	// Update is called once per frame
+	void Update () {
+		for(ii = 0; ii < 128;ii++){
+			if (ram[ii] == null) {
+				ram[ii] = "0";
+			}
+		}
+
+		// k never changes from 1, so sls is reloaded from slot 4 every frame, and only hits in the
+		// same frame count.
+		if (k == 1){
+		sls = int.Parse(ram[4]);
+		}
+
+		// On death, slot 4 is written back and all 128 lines are rewritten before the object is
+		// destroyed.
+		if (life <= 0) {
+			ram[4] = sls.ToString();
+			StreamWriter myFile = new StreamWriter(Application.persistentDataPath+ "/all.ram");
+			for(ii = 0; ii < 128;ii++){
+				myFile.WriteLine( ram[ii]); 
+			}
+			
+			myFile.Close();
+			Destroy (gameObject);
+		}
+		// Moves right while col is 0 to 59 and left while it is 60 to 118, then wraps to 1. That
+		// gives roughly 59 frames each way at 0.1 per frame.
+		if (col < 60) {
+			col = col + 1;
+			pos = 1;
+		}
+		if (col > 59) {
+			col = col + 1;
+			pos = 2;
+		}
+		if (col == 119 ) {
+			col = 1;
+		}
+		if (pos == 1) {
+			transform.Translate (0.1f, 0f, 0f);
+		}
+		if (pos == 2) {
+			transform.Translate (-0.1f, 0f, 0f);
+		}
+	}
+
+	void OnCollisionEnter(Collision collision) {
+
+	}
+	void OnTriggerEnter2D(Collider2D col){
+		if (col.gameObject.tag == "bottls") {
+			life--;
+			sls++;
+			Instantiate (bottle, transform.position, transform.rotation);
+		}
+		print ("wooooooooooow");
+	}
+
+}

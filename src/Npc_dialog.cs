@@ -23,6 +23,7 @@ public class Npc_dialog : MonoBehaviour {
 	string position;
 	public int nagrada;
 	public GameObject pers;
+	bool travel;
 	// Use this for initialization
 	void Start () {
 		// The player is looked up by both name forms, and Update falls back to the Player tag if
@@ -40,6 +41,10 @@ public class Npc_dialog : MonoBehaviour {
 	void Update () {
 		if (pers == null) {
 			pers = GameObject.FindGameObjectWithTag("Player");
+		}
+		// A travel changes the level a frame after the click, once the player's Update has saved.
+		if (travel == true) {
+			Application.LoadLevel(int.Parse(pers.GetComponent<control_pers>().ram[0]));
 		}
 		// Writes back the trade settled in OnGUI on the next Update, then adds nagrada to slot 39.
 		if (questtrig == true) {
@@ -154,7 +159,7 @@ public class Npc_dialog : MonoBehaviour {
 						pers.GetComponent<control_pers>().ram[0] = "4";
 						pers.GetComponent<control_pers>().planetsave = true;
 						pers.GetComponent<control_pers>().savenow = true;
-						Application.LoadLevel ( 4 );
+						travel = true;
 					}
 				}
 			}
@@ -168,7 +173,7 @@ public class Npc_dialog : MonoBehaviour {
 					pers.GetComponent<control_pers>().planetsave = true;
 					pers.GetComponent<control_pers>().savenow = true;
 					GUI.Box(new Rect (0, 0, Screen.width * 1, Screen.height * 1 ), loading,inv);
-					Application.LoadLevel(target);
+					travel = true;
 				}
 			}
 			if (type == 6) {

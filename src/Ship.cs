@@ -31,9 +31,8 @@ public class Ship : MonoBehaviour {
 	void Start () {
 		command_center = GameObject.Find ("панель управления");
 		player = GameObject.FindGameObjectWithTag ("Player");
-		// Random.Range with ints excludes the upper bound, so category is 0 or 1 and the category
-		// == 2 branch below never runs.
-		category	= Random.Range (0, 2);
+		// Random.Range with ints excludes the upper bound, so category is 0, 1 or 2.
+		category	= Random.Range (0, 3);
 		product		= Random.Range (0, 4);
 		product1	= Random.Range (0, 19);
 		buysellint	= Random.Range (0, 2);

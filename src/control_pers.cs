@@ -556,13 +556,11 @@ void OnTriggerEnter2D(Collider2D col)
 			if(GUI.Button (new Rect(Screen.width*0.2f,Screen.height*0f, Screen.width*0.6f, Screen.height*0.5f),slimes[synthes+5*(ZZZZZ-2)], inv ))
 			{
 			// The slime shown and the slot decremented use different formulas: 5*(ZZZZZ-2) for
-			// display, synthes*(ZZZZZ-2) for the slot. Also, ZZZZZ is incremented before the
-			// write, so the write targets the next step's slot. For example, with synthes=1 the
-			// first feed checks ram[4] but decrements ram[5].
+			// display, synthes*(ZZZZZ-2) for the slot. The slime is taken from the slot checked.
 			if(int.Parse(ram[4+synthes*(ZZZZZ-2)])>=1)
 			{
-				ZZZZZ=ZZZZZ+1;
 				ram[4+synthes*(ZZZZZ-2)] = (int.Parse(ram[4+synthes*(ZZZZZ-2)])-1).ToString();
+				ZZZZZ=ZZZZZ+1;
 			}
 		}
 		if (GUI.Button (new Rect(Screen.width*0f,Screen.height*0.5f, Screen.width*1f, Screen.height*0.2f),exitpic, inv ))
@@ -766,9 +764,8 @@ void OnTriggerEnter2D(Collider2D col)
 			}
 			save.Close ();
 			savenow=false;
-			// Requires venspawn to be set with a New_venicle component. Otherwise this throws
-			// after the file is already written.
-			venspawn.GetComponent<New_venicle>().ch=true;
+			// At a bike (venspawn set while touching one) the save also arms the swap onto it.
+			if (venspawn != null) venspawn.GetComponent<New_venicle>().ch=true;
 			planetsave = false;
 			if (goaway==1)
             {

@@ -17,6 +17,7 @@ public class lab : MonoBehaviour
     public Texture[] progresspic = new Texture[100];
     public Texture[] alltargetpic = new Texture[9];
     public GameObject player;
+    bool finish = false;
     void OnCollisionEnter2D(Collision2D col)
     {
         if (col.gameObject.tag == "Player")
@@ -35,6 +36,8 @@ public class lab : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
+        // The level changes a frame after the last step, once the player's Update has saved.
+        if (finish) { Application.LoadLevel(6); }
         progress = int.Parse(player.GetComponent<control_pers>().ram[110]);
         // Each ten-point band of progress picks the slot to spend: 0-9 uses 80, 10-19 uses 83, and
         // so on. From 100 upward no band matches and the last target is kept.
@@ -83,8 +86,9 @@ public class lab : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width * 0.5F, Screen.height * 0.6F, Screen.width * 0.5F, Screen.height * 0.1F), progresspic[99], inv))
                     {
                     player.GetComponent<control_pers>().ram[0]="6";
+                    player.GetComponent<control_pers>().planetsave = true;
                     player.GetComponent<control_pers>().savenow = true;
-                        Application.LoadLevel(6);
+                    finish = true;
                     }
                     
                 }

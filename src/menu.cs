@@ -25,6 +25,8 @@ public class menu : MonoBehaviour {
 	void Start(){
 		// Stays true if reading the save throws, so the play button then starts a new game.
 		faketrig = true;
+		// Slot 101 is kept by a new game and a wipe, so it is "0" when there is no save to read.
+		ram[101] = "0";
 		StreamReader sr = new StreamReader (Application.persistentDataPath + "/all.ram");
 		ii = 0;
 		while (ii < 128){

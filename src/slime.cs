@@ -37,10 +37,10 @@ public class slime : MonoBehaviour {
 			}
 		}
 
-		// k never changes from 1, so sls is reloaded from slot 4 every frame, and only hits in the
-		// same frame count.
+		// sls is loaded from slot 4 once, so the hits add up.
 		if (k == 1){
 		sls = int.Parse(ram[4]);
+		k = 0;
 		}
 
 		// On death, slot 4 is written back and all 128 lines are rewritten before the object is

@@ -80,9 +80,8 @@ public class talk : MonoBehaviour
                     if (int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) >= 200 || int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) <= -200 )
                     {
                         
-                        // The two tests are joined by ||, so any pair of standings passes this
-                        // check.
-                        if (int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) <= int.Parse(player.GetComponent<Spaceship>().ram[125 + id]) + 100 || int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) >= int.Parse(player.GetComponent<Spaceship>().ram[125 + id] )-100)
+                        // Trade goes only between planets whose standings are within 100.
+                        if (int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) <= int.Parse(player.GetComponent<Spaceship>().ram[125 + id]) + 100 && int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) >= int.Parse(player.GetComponent<Spaceship>().ram[125 + id] )-100)
                         {
 
                             spawnedunit = Instantiate(tradeunit, transform.position, transform.rotation);
@@ -239,10 +238,9 @@ public class talk : MonoBehaviour
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.75f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.1f), warpic[2], inv))
                         {
-                            // The success chance is the sum of ram[125], ram[127] and ram[125]
-                            // again, minus rep, out of 3000. With rep -800 and both slots at 0,
-                            // the sum is 800, a chance of roughly 27 percent.
-                            if (Random.Range(0, 3000) <= (int.Parse(player.GetComponent<Spaceship>().ram[125]) + int.Parse(player.GetComponent<Spaceship>().ram[127]) + int.Parse(player.GetComponent<Spaceship>().ram[125])) - rep)
+                            // The success chance is the sum of the three planets' standings
+                            // (ram[125] to ram[127]) minus rep, out of 3000.
+                            if (Random.Range(0, 3000) <= (int.Parse(player.GetComponent<Spaceship>().ram[125]) + int.Parse(player.GetComponent<Spaceship>().ram[126]) + int.Parse(player.GetComponent<Spaceship>().ram[127])) - rep)
                             {
                                 player.GetComponent<Spaceship>().ram[125 + id] = "" + -1000;
                                 category = "main";
@@ -290,9 +288,8 @@ public class talk : MonoBehaviour
 
                     if (int.Parse(player.GetComponent<Spaceship>().ram[125 + id]) >= 500)
                     {
-                        // The displayed price is 20000 - 2*rep, but the charge below is 2000 -
-                        // rep. At rep 600, for example, the box shows 18800 while 1400 is charged.
-                        GUI.Box(new Rect(Screen.width * 0.75f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.1f), "" + ((20000 - (rep *2))), inv);
+                        // The box shows the price charged below, 2000 - rep.
+                        GUI.Box(new Rect(Screen.width * 0.75f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.1f), "" + ((2000 - (rep))), inv);
                         if (GUI.Button(new Rect(Screen.width * 0.75f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.1f), tradepic[2], inv))
                         {
 

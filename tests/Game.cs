@@ -47,6 +47,41 @@ public abstract class Game : System.IDisposable
         Engine.Frame();
     }
 
+    // The walking player as a planet scene holds it: a camera, twenty of each count and picture.
+    protected static control_pers Walker(string name = "перс")
+    {
+        control_pers player = Add<control_pers>(name, "Player");
+        player.cam = new GameObject("cam");
+        player.spd = 1;
+        player.crystal_count = new int[20];
+        player.slime_count = new int[20];
+        player.gen_count = new int[20];
+        player.crystals = new Texture2D[20];
+        player.slimes = new Texture2D[20];
+        player.gens = new Texture2D[20];
+        player.items = new Texture2D[20];
+        return player;
+    }
+
+    // The flying player; toplanet -1 is "not landing", as the scene sets it.
+    protected static Spaceship Flyer()
+    {
+        Spaceship ship = Add<Spaceship>("ship", "Player");
+        ship.toplanet = -1;
+        return ship;
+    }
+
+    protected static GameObject Prefab(string name, string tag = "Untagged")
+    {
+        GameObject prefab = Engine.Prefab(name);
+        prefab.tag = tag;
+        return prefab;
+    }
+
+    protected static GameObject Named(string name) { return GameObject.Find(name); }
+
     protected static void Touch(Component a, Component b) { Engine.Send("OnCollisionEnter2D", a.gameObject, b.gameObject); }
     protected static void Enter(Component a, Component b) { Engine.Send("OnTriggerEnter2D", a.gameObject, b.gameObject); }
+    protected static void Touch(Component a, GameObject b) { Engine.Send("OnCollisionEnter2D", a.gameObject, b); }
+    protected static void Enter(Component a, GameObject b) { Engine.Send("OnTriggerEnter2D", a.gameObject, b); }
 }

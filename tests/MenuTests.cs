@@ -25,4 +25,66 @@ public class MenuTests : Game
         Assert.Equal(7, Application.loadedLevel);
         Assert.Contains("level 7", Engine.Log);
     }
+
+    [Fact]
+    public void OnANewMachinePlayWritesSlot101AsZero()
+    {
+        Add<menu>("menu");
+        Engine.Frame();
+        Assert.Contains(Engine.Log, line => line.StartsWith("FileNotFoundException"));
+        Click("play");
+
+        Assert.Equal(128, Save.Length);
+        Assert.Equal("0", Save[101]);
+        Assert.Equal(7, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void ContinueLoadsTheSavedLevelAndExitQuits()
+    {
+        WriteSave(0, 4);
+        Add<menu>("menu");
+        Engine.Frame();
+        Click("exitpic");
+        Assert.Contains("quit", Engine.Log);
+        Click("play");
+        Assert.Equal(4, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void DeleteAsksFirstAndItsExitKeepsTheSave()
+    {
+        WriteSave(0, 4, 5, 7);
+        Add<menu>("menu");
+        Engine.Frame();
+        Click("delete");
+        Assert.Contains(Engine.Drawn, c => c.Content == "foxwhat");
+        Click("exitpic");
+        Engine.Frame();
+        Assert.Equal("7", Save[5]);
+        Click("play");
+        Assert.Equal(4, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void TitleMenuButtonsAndCheckstop()
+    {
+        GameObject title = new GameObject("title");
+        title.AddComponent<mainmenu>();
+        title.AddComponent<checkstop>();
+        Engine.Frame();
+        Assert.Contains("This is a test", Engine.Log);
+        Click("Go0");
+        Assert.Equal(5, Application.loadedLevel);
+
+        Add<mainmenu>("title");
+        Engine.Frame();
+        Click("Your slime");
+        Assert.Equal(3, Application.loadedLevel);
+
+        Add<mainmenu>("title");
+        Engine.Frame();
+        Click("Exit");
+        Assert.Contains("quit", Engine.Log);
+    }
 }

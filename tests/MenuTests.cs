@@ -13,6 +13,7 @@ public class MenuTests : Game
         Click("delete");
         Click("delete");
         Engine.Frame();
+        Assert.Equal(new[] { "0", "0", "1" }, new[] { Save[0], Save[5], Save[101] });
         Click("play");
 
         string[] save = Save;

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: components (Component, MonoBehaviour, Transform, AudioSource,
 // Animator, Collider2D), with only the members that src/ calls.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -74,11 +73,10 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
     }
 
+    // Nothing is animated here: a parameter set has no effect.
     public class Animator : Behaviour
     {
-        internal readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) { bools[name] = value; }
+        public void SetBool(string name, bool value) { }
     }
 
     public class Collider2D : Behaviour { }

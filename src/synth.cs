@@ -120,8 +120,7 @@ public class synth : MonoBehaviour {
 		// левая клетка слайсера
 			if (marker == 0){
 				// The first page draws types in the order 2,3,1,0,4 from top to bottom, and each
-				// row's altrg refers to slot position rather than this order, which the remap
-				// below undoes.
+				// row's altrg is its type + 1, so the spend and the gene take the type shown.
 				GUI.Box(new Rect(Screen.width*0.8f,Screen.height*0f,Screen.width*0.2f,Screen.height*0.1f), slimetextures[marker+2], inv);
 				GUI.Box(new Rect(Screen.width*0.8f,Screen.height*0.1f,Screen.width*0.2f,Screen.height*0.1f), slimetextures[marker+3], inv);
 				GUI.Box(new Rect(Screen.width*0.8f,Screen.height*0.2f,Screen.width*0.2f,Screen.height*0.1f), slimetextures[marker+1], inv);
@@ -213,21 +212,9 @@ public class synth : MonoBehaviour {
 			
 			// Ten creatures spent converts into one gene level for the selected type.
 			if (colvo == 10 && altrg != 0){
-				// On the first page altrg is remapped from button position to type offset; 5 needs
-				// no case because the bottom row shows type 4, giving index 0+5-1.
 				if (marker == 0){
-					switch(altrg){
-						case 1: altrg = 4;
-						break;
-						case 2: altrg = 3;
-						break;
-						case 3: altrg = 1;
-						break;
-						case 4: altrg = 2;
-						break;
-					}
-					// For pages after the first, altrg 1..5 maps directly to type marker+altrg-1,
-					// e.g. marker 10, altrg 3 raises gens[12].
+					// On every page altrg 1..5 maps directly to type marker+altrg-1, e.g. marker
+					// 10, altrg 3 raises gens[12].
 					gens[marker+altrg-1]+=1;
 					altrg = 0;
 				}

@@ -157,16 +157,22 @@ public class BattleTests : Game
     [Fact]
     public void SynthSpendsTenOfATypeForItsGeneAndExitWritesItBack()
     {
-        WriteSave(9, 12);
+        WriteSave(4, 25, 9, 12);
         control_pers player = Walker();
         synth machine = Add<synth>("Synth_mashine");
         Engine.Run(2);
         Touch(machine, player);
         Engine.Frame();
+        // The first page's fourth row shows type 0.
+        Click("25");
+        for (int left = 10; left > 0; left--) Click(left.ToString());
         Click("rightbutton");
         Click("12");
         for (int left = 10; left > 0; left--) Click(left.ToString());
         Click("exitpic", 2);
+        Assert.Equal("15", player.ram[4]);
+        Assert.Equal("1", player.ram[40]);
+        Assert.Equal("0", player.ram[43]);
         Assert.Equal("2", player.ram[9]);
         Assert.Equal("1", player.ram[45]);
     }

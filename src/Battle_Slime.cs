@@ -324,9 +324,9 @@ public class Battle_Slime : MonoBehaviour
                 {
                     itemtimer--;
                 }
-                // Effect ends at 1000, leaving itemtimer above zero, so the item buttons stay
-                // hidden.
-                if (itemtimer == 1000) { itemtrig1 = false; selected = 0; }
+                // Effect ends after the 1000 shot, leaving itemtimer above zero, so the item
+                // buttons stay hidden.
+                if (itemtimer == 999) { itemtrig1 = false; selected = 0; }
             }
         }
 

@@ -74,6 +74,19 @@ public class BattleTests : Game
     }
 
     [Fact]
+    public void ItemOneFiresTheChosenAttackSixTimesEachCostingAnEighthOfHp()
+    {
+        WriteSave(1, 6, 24, 2, 25, 0, 26, 1, 27, 2, 29, 1500, 62, 1, 67, 1);
+        Battle();
+        Assert.Equal(132, hero.hp);
+        Click("item_texture[1]");
+        Click("attaks_texture[2]");
+        Engine.Run(400);
+        Assert.Equal(62, hero.hp);
+        Assert.DoesNotContain(Engine.Drawn, c => c.Content == "item_texture[0]");
+    }
+
+    [Fact]
     public void ABossDefeatAddsItsCrystalToThePlayer()
     {
         WriteSave(1, 6, 24, 2, 85, 2);

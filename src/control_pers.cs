@@ -219,17 +219,16 @@ void OnTriggerEnter2D(Collider2D col)
 		if (help==false)
 		{
 				// Leaving the vehicle drops an empty bike 4 units below unless one already exists.
-				// It then spawns perc, saves and destroys this controller, so the replacement
-				// object takes over.
+				// The save then spawns perc and destroys this controller (goaway 2), so the
+				// replacement object takes over and reads the new save.
 				if (venicle&&GUI.Button (new Rect(Screen.width*0.9f,Screen.height*0.7f, Screen.width*0.1f, Screen.height*0.1f),exitpic, rightbtn ))
 				{
 							if  ((GameObject.Find ("Bike")==null)&&(GameObject.Find ("Bike(Clone)")==null))
 							{
 								Instantiate (empven, new Vector3 (transform.position.x,transform.position.y-4, transform.position.z), new Quaternion(0,0,0,0));
 							}
-					Instantiate (perc, transform.position, new Quaternion(0,0,0,0));
 					savenow=true;
-					Destroy (this.gameObject);
+					goaway=2;
 				}
 						if (venicle==false)
 						{
@@ -237,9 +236,8 @@ void OnTriggerEnter2D(Collider2D col)
 							{
 								if (GUI.Button (new Rect(Screen.width*0.9f,Screen.height*0.7f, Screen.width*0.1f, Screen.height*0.1f),veniclepic, rightbtn ))
 								{
-									Instantiate (perc, transform.position, new Quaternion(0,0,0,0));
 									savenow=true;
-									Destroy (this.gameObject);
+									goaway=2;
 								}
 							}
 						}
@@ -770,6 +768,11 @@ void OnTriggerEnter2D(Collider2D col)
 			if (goaway==1)
             {
 		Application.LoadLevel(0);
+			}
+			if (goaway==2)
+			{
+				Instantiate (perc, transform.position, new Quaternion(0,0,0,0));
+				Destroy (this.gameObject);
 			}
 		}
 		// Level counts thresholds crossed: i=1..4 uses 198*i*i (198, 792, 1782, 3168), i=5..9 uses

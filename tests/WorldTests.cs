@@ -145,10 +145,10 @@ public class WorldTests : Game
     [Fact]
     public void GettingOnAndOffTheBike()
     {
-        WriteSave(0, 1);
+        WriteSave(0, 1, 85, 2);
         Engine.Load(1);
         GameObject walker = Engine.Prefab("перс");
-        GameObject rider = Engine.Prefab("перс_");
+        GameObject rider = Prefab("перс_", "Player");
         control_pers riding = rider.AddComponent<control_pers>();
         riding.venicle = true;
         riding.perc = walker;
@@ -168,12 +168,39 @@ public class WorldTests : Game
         Engine.Run(3);
         Assert.Null(Named("перс"));
         Assert.Null(Named("Bike"));
-        Assert.Equal(new Vector3(5, 5, 0), Named("перс_(Clone)").transform.position);
+        GameObject mounted = Named("перс_(Clone)");
+        Assert.Equal(new Vector3(5, 5, 0), mounted.transform.position);
+        item_on_zemlya crystal = Add<item_on_zemlya>("crystal");
+        crystal.id = 5;
+        Touch(crystal, mounted);
+        mounted.transform.position = new Vector3(6, 7, 0);
 
+        // The empty bike drops at the click; the rider saves, then the walker takes over.
         Click("exitpic");
+        Assert.Equal(new Vector3(6, 3, 0), Named("Bike(Clone)").transform.position);
+        Assert.Null(Named("перс(Clone)"));
+        Engine.Frame();
+        Assert.Equal("3", Save[85]);
+        Assert.Equal("7", Save[3]);
         Assert.NotNull(Named("перс(Clone)"));
-        Assert.Equal(new Vector3(5, 1, 0), Named("Bike(Clone)").transform.position);
         Assert.Null(Named("перс_(Clone)"));
+    }
+
+    [Fact]
+    public void CallingTheBikeSavesThenSwapsTheWalkerForTheRider()
+    {
+        WriteSave(0, 1, 103, 1);
+        Engine.Load(1);
+        control_pers player = Walker();
+        player.perc = Prefab("перс_");
+        Engine.Run(2);
+        player.transform.position = new Vector3(2, 4, 0);
+        Click("veniclepic");
+        Assert.Null(Named("перс_(Clone)"));
+        Engine.Frame();
+        Assert.Equal("4", Save[3]);
+        Assert.Equal(new Vector3(2, 4, 0), Named("перс_(Clone)").transform.position);
+        Assert.Null(Named("перс"));
     }
 
     [Fact]

@@ -89,8 +89,7 @@ public class talk : MonoBehaviour
                         }
                     }
                     // An attack goes out when the two standings have opposite signs and both are
-                    // beyond 100. With 150 and -300, for example, a trade convoy and an attack
-                    // convoy are both spawned in the same tick.
+                    // beyond 100.
                     if (int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) > 100 && int.Parse(player.GetComponent<Spaceship>().ram[125 + id]) < -100 ||int.Parse(player.GetComponent<Spaceship>().ram[125 + target]) < -100 && int.Parse(player.GetComponent<Spaceship>().ram[125 + id] ) > 100)
                     { spawnedunit = Instantiate(attackunit, transform.position, transform.rotation);
                         spawnedunit.GetComponent<caravan>().targetid = target;

@@ -34,6 +34,7 @@ if (ch == true){
 			// This shares the player's array by reference rather than copying it.
 			ram = col.gameObject.GetComponent<control_pers>().ram;
 			col.gameObject.GetComponent<control_pers>().savenow = true;
+			col.gameObject.GetComponent<control_pers>().venspawn = gameObject;
 			print("fuckit");
 		}
 		if (col.gameObject.name == "перс_(Clone)") {

@@ -164,7 +164,6 @@ public class WorldTests : Game
         riding.cam = player.cam;
         Engine.Run(2);
         Touch(player, bike);
-        Engine.Send("OnCollisionStay2D", player.gameObject, bike.gameObject);
         Engine.Run(3);
         Assert.Null(Named("перс"));
         Assert.Null(Named("Bike"));

@@ -71,9 +71,10 @@ public class Ship : MonoBehaviour {
 		if (status == "to_station") this.transform.Translate (new Vector3 (0, 0.05f));
 		if (status == "idle"){
 			// Counts down the 1500 frames set on docking; the same wait keeps falling while
-			// leaving, and the ship is removed once it drops below -400.
+			// leaving, and the ship is removed once it drops below -400. A trade closed while
+			// leaving (wait below zero) goes on leaving.
 			if (wait > 0) wait--;
-			if (wait == 0) status = "to_space";
+			if (wait <= 0) status = "to_space";
 		}
 		// Checked after the idle countdown, so an open trade overrides the switch to leaving.
 		if (tradenow == true) status = "trade";

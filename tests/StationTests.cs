@@ -46,7 +46,12 @@ public class StationTests : Game
         Assert.Equal("15", Save[126]);
         Engine.Run(1500);
         Assert.Equal("to_space", ship.status);
-        Engine.Run(402);
+        // A trade opened and closed while it leaves does not keep it docked.
+        Click("campic");
+        Click("tradepic");
+        Engine.Frame();
+        Click("exitpic", 2);
+        Engine.Run(400);
         Assert.Null(Named("ship"));
     }
 

@@ -696,12 +696,11 @@ void OnTriggerEnter2D(Collider2D col)
 		}
 		if (gentoram==true) {
 			for (i = 0; i < 20; i++) {
-				// The ToString(string) calls treat the ram string as a format and discard the
-				// result. Only the int.Parse lines change state.
-				crystal_count[i].ToString (ram [80 + i]);
-				slime_count[i].ToString (ram [4 + i]);
-				gen_count[i].ToString (ram [40 + i]);
-				item_count[i].ToString (ram [60 + i]);
+				// The counts are written into ram, so parsing them back keeps them as they are.
+				ram [80 + i] = crystal_count[i].ToString ();
+				ram [4 + i] = slime_count[i].ToString ();
+				ram [40 + i] = gen_count[i].ToString ();
+				ram [60 + i] = item_count[i].ToString ();
 				crystal_count [i] = int.Parse (ram [80 + i]);
 				slime_count [i] = int.Parse (ram [4 + i]);
 				gen_count [i] = int.Parse (ram [40 + i]);

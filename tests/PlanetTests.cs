@@ -139,15 +139,16 @@ public class PlanetTests : Game
         Click("gens[7]");
         Click("gens[3]");
         Click("exitpic");
-        Click("savepic");
-        Engine.Frame();
-        Assert.Equal("3", Save[26]);
-        Assert.Equal("1", Save[43]);
+        Assert.Equal(3, player.gen_tg[2]);
 
         Touch(player, nukeGun);
         Engine.Frame();
         Click("nuke_gun_button");
         Assert.All(player.gen_tg, gene => Assert.Contains(gene, new[] { 5, 6, 3, 8 }));
+        // The gene spent in the gun panel stays spent through the shuffle.
+        Click("savepic");
+        Engine.Frame();
+        Assert.Equal("1", Save[43]);
     }
 
     [Fact]

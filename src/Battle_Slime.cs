@@ -269,8 +269,9 @@ public class Battle_Slime : MonoBehaviour
             if (coutdown1 > 0)
             {
                 coutdown1 -= 1;
-                // When ram[24] equals ram[28], each cooldown drains two per frame, halving it.
-                if (ram[24] == ram[28])
+                // When ram[24] equals ram[28], each cooldown drains two per frame, halving it; an
+                // odd one (a Storm's) stops at zero.
+                if (ram[24] == ram[28] && coutdown1 > 0)
                 {
                     coutdown1 -= 1;
                 }

@@ -74,6 +74,19 @@ public class BattleTests : Game
     }
 
     [Fact]
+    public void AStormsOddCooldownRunsOutUnderTheDoubleDrain()
+    {
+        WriteSave(1, 6, 24, 2, 25, 0, 26, 1, 27, 2, 28, 2);
+        Battle();
+        GameObject storm = new GameObject("Storm(Clone)") { tag = "Attack_p" };
+        Touch(hero, storm);
+        Random.InitState(1); // the Storm sets coutdown1 to 99
+        Engine.Send("OnCollisionStay2D", hero.gameObject, storm);
+        Engine.Run(51);
+        Assert.Contains(Engine.Drawn, c => c.Content == "attaks_texture[0]");
+    }
+
+    [Fact]
     public void ItemOneFiresTheChosenAttackSixTimesEachCostingAnEighthOfHp()
     {
         WriteSave(1, 6, 24, 2, 25, 0, 26, 1, 27, 2, 29, 1500, 62, 1, 67, 1);

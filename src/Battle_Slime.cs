@@ -101,10 +101,10 @@ public class Battle_Slime : MonoBehaviour
         // bonus.
         basichp = hp;
 
-        // at1..at3 are still 0 here because they are read from ram only in Update, so all three
-        // checks look at attacks[0].
+        // at1..at3 are read from ram here as in Update, so each check looks at its own slot.
         if (player)
         {
+            at1 = int.Parse(ram[25]);   at2 = int.Parse(ram[26]);   at3 = int.Parse(ram[27]);
             if (attacks[at1].gameObject.name == "Mirage" ) { coutdown1 = 1000; }
             if (attacks[at2].gameObject.name == "Mirage") { coutdown2 = 1000; }
             if (attacks[at3].gameObject.name == "Mirage") { coutdown3 = 1000; }
@@ -229,7 +229,7 @@ public class Battle_Slime : MonoBehaviour
 
                     // When these ram entries all match, a one-in-three chance spawns one extra
                     // copy.
-                    if (ram[24] == ram[25] && ram[26] == ram[27] && ram[28] == ram[24] && ram[26] == ram[27] && Random.Range(0, 3) == 2) { Instantiate(attacks[at1]); }
+                    if (ram[24] == ram[25] && ram[26] == ram[27] && ram[28] == ram[24] && ram[25] == ram[26] && Random.Range(0, 3) == 2) { Instantiate(attacks[at1]); }
                     trig1 = 0;
                 }
                 if (trig2 == 1)
@@ -258,7 +258,7 @@ public class Battle_Slime : MonoBehaviour
                     {
                         coutdown3 = 250 - lvl * 10;
                         if (attacks[at3].gameObject.name == "Rock") { coutdown3 = 500 - lvl * 10; }
-                        if (attacks[at3].gameObject.name == "Mirage") { coutdown3 = 1000; }
+                        if (attacks[at3].gameObject.name == "Mirage") { coutdown3 = 10000; }
                     }
                     if (lvl >= 25) { coutdown3 = 10; }
                     trig3 = 0;
@@ -295,18 +295,18 @@ public class Battle_Slime : MonoBehaviour
 
 
 
-            // Item 0 clears all cooldowns once; itemtimer, set to 1000 on use, then only counts
-            // down while another item effect runs, so it can block further item buttons.
+            // Item 0 clears all cooldowns once; itemtimer, set to 1000 on use, then counts down
+            // while no item 1 effect runs, and the item buttons come back at zero.
             if (itemtrig0 == true)
             {
                 coutdown1 = 0;
                 coutdown2 = 0;
                 coutdown3 = 0;
                 itemtrig0 = false;
-                if (itemtimer > 0)
-                {
-                    itemtimer--;
-                }
+            }
+            if (itemtimer > 0 && itemtrig1 == false)
+            {
+                itemtimer--;
             }
             if (itemtrig1 == true && selected != 0)
             {
@@ -325,8 +325,8 @@ public class Battle_Slime : MonoBehaviour
                 {
                     itemtimer--;
                 }
-                // Effect ends after the 1000 shot, leaving itemtimer above zero, so the item
-                // buttons stay hidden.
+                // Effect ends after the 1000 shot; the item buttons stay hidden until the rest of
+                // itemtimer has counted down.
                 if (itemtimer == 999) { itemtrig1 = false; selected = 0; }
             }
         }
@@ -367,7 +367,7 @@ public class Battle_Slime : MonoBehaviour
 
             // Bar height is Screen.height / basichp * 0.1 * hp; the first division is float, so
             // basichp 0 gives infinity rather than an exception.
-            GUI.Box(new Rect(Screen.width - Screen.width * 0.1f, 0, Screen.width * 0.1f, Screen.height / basichp * 0.1f * hp), string.Empty, inv);
+            GUI.Box(new Rect(Screen.width - Screen.width * 0.1f, 0, Screen.width * 0.1f, (float)Screen.height / basichp * 0.1f * hp), string.Empty, inv);
 
             if (GUI.Button(new Rect(Screen.width * 0.9f, Screen.height * 0.9f, Screen.width * 0.1f, Screen.height * 0.1f), exitpic, inv))
             {
@@ -379,7 +379,7 @@ public class Battle_Slime : MonoBehaviour
         if (player)
         {
 
-            GUI.Box(new Rect(0, 0, Screen.width * 0.1f, Screen.height / basichp * 0.1f * hp), string.Empty, inv);
+            GUI.Box(new Rect(0, 0, Screen.width * 0.1f, (float)Screen.height / basichp * 0.1f * hp), string.Empty, inv);
 
             GUI.Box(new Rect(Screen.height * 0.2f, 0, Screen.width * 0.25f, Screen.height * 0.1f), lvlpic, inv);
             GUI.Box(new Rect(Screen.height * 0.2f, 0, Screen.width * 0.25f, Screen.height * 0.1f), string.Empty + lvl, empt);
@@ -500,9 +500,8 @@ public class Battle_Slime : MonoBehaviour
                 if (goodtime == 0)
                 {
 
-                    // basichp / 100 is integer division: basichp 150 gives a cap of 80, and below
-                    // 100 the cap is 0 so healing never applies.
-                    if (hp <= basichp / 100 * 80) { hp = hp + 40; }
+                    // Healing applies up to 80 percent of basichp: basichp 150 gives a cap of 120.
+                    if (hp <= basichp * 80 / 100) { hp = hp + 40; }
 
                     Destroy(col.gameObject);
                 }
@@ -575,8 +574,8 @@ public class Battle_Slime : MonoBehaviour
                 {
                     hp = hp - (100 - (def - 10)) / 2;
 
-                    // Any positive def is replaced by 100 - (def - 4) / 2; def 20 becomes 92.
-                    if (def > 0) { def = 100 - (def - 4) / 2; }
+                    // Any positive def loses half of what it has above 4; def 20 becomes 12.
+                    if (def > 0) { def = def - (def - 4) / 2; }
                     Destroy(col.gameObject);
                 }
 
@@ -669,7 +668,7 @@ public class Battle_Slime : MonoBehaviour
 
 
 
-                if (hp <= basichp / 100 * 80) { hp = hp + 40; }
+                if (hp <= basichp * 80 / 100) { hp = hp + 40; }
 
                 Destroy(col.gameObject);
             }

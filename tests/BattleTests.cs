@@ -127,7 +127,7 @@ public class BattleTests : Game
         Assert.Equal(200, foe.hp);
         Touch(foe, cut);
         Assert.Equal(155, foe.hp);
-        Assert.Equal(92, foe.def);
+        Assert.Equal(12, foe.def);
         Touch(foe, heal);
         Assert.Equal(155, foe.hp);
         foe.hp = 80;

@@ -55,8 +55,8 @@ public class slime : MonoBehaviour {
 			myFile.Close();
 			Destroy (gameObject);
 		}
-		// Moves right while col is 0 to 59 and left while it is 60 to 118, then wraps to 1. That
-		// gives roughly 59 frames each way at 0.1 per frame.
+		// Moves right while col is 0 to 58 and left from 59 to 118, then wraps to 0. That gives
+		// 59 frames each way at 0.1 per frame, so the slime comes back to where it started.
 		if (col < 60) {
 			col = col + 1;
 			pos = 1;
@@ -66,7 +66,7 @@ public class slime : MonoBehaviour {
 			pos = 2;
 		}
 		if (col == 119 ) {
-			col = 1;
+			col = 0;
 		}
 		if (pos == 1) {
 			transform.Translate (0.1f, 0f, 0f);

@@ -48,7 +48,7 @@ public class buy_module : MonoBehaviour {
 			{
 				// The building is parented to the station and rotated relative to it, then this
 				// placeholder is removed.
-				Instantiate (building, transform.position, new Quaternion (0, 0, this.transform.parent.rotation.z - building.transform.rotation.z, transform.rotation.w), transform.parent);
+				Instantiate (building, transform.position, this.transform.parent.rotation * Quaternion.Inverse (building.transform.rotation), transform.parent);
 
 				buy=false;
 				Destroy(this.gameObject);

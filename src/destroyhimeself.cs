@@ -15,7 +15,7 @@ public GameObject h;
 		// decrements it every other frame, so it only equals 1 right after a set.
 		if (t == true && coutdown == 1) {
 			// The spawn keeps this object's x and y but forces z to 1.
-			Instantiate (h, new Vector3(transform.position.x,transform.position.y,1 ), new Quaternion(0,0,0,0));
+			Instantiate (h, new Vector3(transform.position.x,transform.position.y,1 ), Quaternion.identity);
 			Destroy(gameObject);
 		}
 		coutdown = coutdown - 1;

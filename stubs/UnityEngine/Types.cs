@@ -26,6 +26,8 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+        public static Quaternion operator *(Quaternion a, Quaternion b) { return FromAngle(a.Angle() + b.Angle()); }
+        public static Quaternion Inverse(Quaternion q) { return FromAngle(-q.Angle()); }
 
         internal static Quaternion FromAngle(float degrees)
         {

@@ -149,6 +149,7 @@ public class PlanetTests : Game
         Click("savepic");
         Engine.Frame();
         Assert.Equal("1", Save[43]);
+        Assert.Equal(player.gen_tg[2].ToString(), Save[26]);
     }
 
     [Fact]

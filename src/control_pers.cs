@@ -546,18 +546,16 @@ void OnTriggerEnter2D(Collider2D col)
 			ZZZZZ=0;
 		}
 	}
-	// ZZZZZ values 2..5 are three feed steps. Each successful click consumes one slime from slot
-	// 4+synthes*(step) and advances. Reaching 6 adds one crystal to ram[80+synthesnow].
+	// ZZZZZ values 2..5 are four feed steps. Each successful click consumes the slime shown,
+	// from slot 4+synthes+5*(step), and advances. Reaching 6 adds one crystal to ram[80+synthesnow].
 	if ((ZZZZZ>=2)&&(ZZZZZ<6))
 	{
 		        
 			if(GUI.Button (new Rect(Screen.width*0.2f,Screen.height*0f, Screen.width*0.6f, Screen.height*0.5f),slimes[synthes+5*(ZZZZZ-2)], inv ))
 			{
-			// The slime shown and the slot decremented use different formulas: 5*(ZZZZZ-2) for
-			// display, synthes*(ZZZZZ-2) for the slot. The slime is taken from the slot checked.
-			if(int.Parse(ram[4+synthes*(ZZZZZ-2)])>=1)
+			if(int.Parse(ram[4+synthes+5*(ZZZZZ-2)])>=1)
 			{
-				ram[4+synthes*(ZZZZZ-2)] = (int.Parse(ram[4+synthes*(ZZZZZ-2)])-1).ToString();
+				ram[4+synthes+5*(ZZZZZ-2)] = (int.Parse(ram[4+synthes+5*(ZZZZZ-2)])-1).ToString();
 				ZZZZZ=ZZZZZ+1;
 			}
 		}

@@ -153,13 +153,13 @@ public class PlanetTests : Game
     }
 
     [Fact]
-    public void CrystalSynthFeedsSlimesFromTheCheckedSlotsAndAddsACrystal()
+    public void CrystalSynthFeedsTheSlimesShownAndAddsACrystal()
     {
-        WriteSave(4, 1, 5, 1, 6, 1, 7, 1);
+        WriteSave(4, 1, 5, 1, 6, 1, 7, 1, 10, 1, 15, 1, 20, 1);
         control_pers player = Walker();
         GameObject machine = new GameObject("Crystal_synth");
         Engine.Run(2);
-        Random.InitState(1); // the feed steps take slots 4, 5, 6 and 7
+        Random.InitState(1); // the feed steps show and take slots 5, 10, 15 and 20
         Touch(player, machine);
         Engine.Frame();
         Click("crystals[2]");
@@ -172,7 +172,8 @@ public class PlanetTests : Game
         Engine.Frame();
         string[] save = Save;
         Assert.Equal("1", save[82]);
-        Assert.Equal(new[] { "0", "0", "0", "0" }, save.Skip(4).Take(4));
+        Assert.Equal(new[] { "1", "0", "1", "1" }, save.Skip(4).Take(4));
+        Assert.Equal(new[] { "0", "0", "0" }, new[] { save[10], save[15], save[20] });
     }
 
     [Fact]

@@ -58,8 +58,8 @@ public Texture veniclepic;
 	private int inv_rot;
 	private int gun_trig;
 	private int gun_selector;
-	private int YYYYY;
-	private int ZZZZZ;
+	private int nuke_trig;
+	private int synth_step;
 	private int lvl;
 	private int exp;
 	private int hat;
@@ -95,7 +95,7 @@ public Texture minimap;
 private int goaway;
 	/// <summary>
 	/// Vehicle collisions destroy anything tagged Destroyble. Touching a machine by name opens its
-	/// panel through gun_trig, YYYYY or ZZZZZ.
+	/// panel through gun_trig, nuke_trig or synth_step.
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D col)
 {
@@ -120,11 +120,11 @@ private int goaway;
 		}
 		if (col.gameObject.name ==("Nuke_gun"))
 		{
-			YYYYY=1;
+			nuke_trig=1;
 		}
 		if (col.gameObject.name ==("Crystal_synth"))
 		{
-			ZZZZZ=1;
+			synth_step=1;
 		}
 }	
 /// <summary>
@@ -507,7 +507,7 @@ void OnTriggerEnter2D(Collider2D col)
 			}
 		}
 	}
-	if (YYYYY==1)
+	if (nuke_trig==1)
 	{
 						
 		       for(i = 0; i < 5; i++)//Отрисовка инвентаря!	
@@ -526,10 +526,10 @@ void OnTriggerEnter2D(Collider2D col)
 		}
 		if (GUI.Button (new Rect(Screen.width*0f,Screen.height*0.5f, Screen.width*1f, Screen.height*0.2f),exitpic, inv ))
 		{
-			YYYYY=0;
+			nuke_trig=0;
 		}
 	}
-	if (ZZZZZ==1)
+	if (synth_step==1)
 	{
 		// synthes is rerolled on every GUI pass while the crystal picker is open. The value in
 		// effect at the click is the one kept.
@@ -539,35 +539,35 @@ void OnTriggerEnter2D(Collider2D col)
 				if (GUI.Button (new Rect(Screen.width*0.2f*i,Screen.height*0.3f, Screen.width*0.2f, Screen.height*0.2f),crystals[i], inv ))
 				{
 					synthesnow=i;
-					ZZZZZ=2;
+					synth_step=2;
 				}}
 		if (GUI.Button (new Rect(Screen.width*0f,Screen.height*0.5f, Screen.width*1f, Screen.height*0.2f),exitpic, inv ))
 		{
-			ZZZZZ=0;
+			synth_step=0;
 		}
 	}
-	// ZZZZZ values 2..5 are four feed steps. Each successful click consumes the slime shown,
+	// synth_step values 2..5 are four feed steps. Each successful click consumes the slime shown,
 	// from slot 4+synthes+5*(step), and advances. Reaching 6 adds one crystal to ram[80+synthesnow].
-	if ((ZZZZZ>=2)&&(ZZZZZ<6))
+	if ((synth_step>=2)&&(synth_step<6))
 	{
 		        
-			if(GUI.Button (new Rect(Screen.width*0.2f,Screen.height*0f, Screen.width*0.6f, Screen.height*0.5f),slimes[synthes+5*(ZZZZZ-2)], inv ))
+			if(GUI.Button (new Rect(Screen.width*0.2f,Screen.height*0f, Screen.width*0.6f, Screen.height*0.5f),slimes[synthes+5*(synth_step-2)], inv ))
 			{
-			if(int.Parse(ram[4+synthes+5*(ZZZZZ-2)])>=1)
+			if(int.Parse(ram[4+synthes+5*(synth_step-2)])>=1)
 			{
-				ram[4+synthes+5*(ZZZZZ-2)] = (int.Parse(ram[4+synthes+5*(ZZZZZ-2)])-1).ToString();
-				ZZZZZ=ZZZZZ+1;
+				ram[4+synthes+5*(synth_step-2)] = (int.Parse(ram[4+synthes+5*(synth_step-2)])-1).ToString();
+				synth_step=synth_step+1;
 			}
 		}
 		if (GUI.Button (new Rect(Screen.width*0f,Screen.height*0.5f, Screen.width*1f, Screen.height*0.2f),exitpic, inv ))
 		{
-			ZZZZZ=0;
+			synth_step=0;
 		}
 
     }
-	if (ZZZZZ==6)
+	if (synth_step==6)
 	{
-		ZZZZZ=0;
+		synth_step=0;
 		ram[80+synthesnow] = (int.Parse(ram[80+synthesnow])+1).ToString();
 		// The crystal was written straight into ram, so ramtogen copies ram back into the count
 		// arrays.

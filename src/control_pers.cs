@@ -348,7 +348,7 @@ void OnTriggerEnter2D(Collider2D col)
 			for(i = 0; i < 5; i++)//Отрисовка инвентаря!	
 			{
 				// gen_tg values index gens, so they must stay within gens' length.
-				if (GUI.Button (new Rect(Screen.height*0.05f+Screen.height*0.1f*i,Screen.width*0.1f,Screen.height*0.1f,Screen.width*0.15f),(Texture)gens[gen_tg[i]], inv ))
+				if (GUI.Button (new Rect(Screen.height*0.05f+Screen.height*0.1f*i,Screen.width*0.1f,Screen.height*0.1f,Screen.width*0.15f),gens[gen_tg[i]], inv ))
 				{
 					gun_selector=i;
 				}
@@ -358,7 +358,7 @@ void OnTriggerEnter2D(Collider2D col)
 
 					// Picking a gene spends one from the 4x5 grid (index i+j*5, 0..19) and puts it
 					// into the selected slot. A count of zero blocks the pick.
-					if (GUI.Button (new Rect(Screen.height*0.05f+Screen.height*(0.1f*i),Screen.width*0.35f+Screen.width*(0.15f*j),Screen.height*0.1f,Screen.width*0.15f),(Texture)gens[i+j*5], inv ))
+					if (GUI.Button (new Rect(Screen.height*0.05f+Screen.height*(0.1f*i),Screen.width*0.35f+Screen.width*(0.15f*j),Screen.height*0.1f,Screen.width*0.15f),gens[i+j*5], inv ))
 					{
 						if (gen_count[i+j*5]>0)
 						{

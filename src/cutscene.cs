@@ -37,14 +37,14 @@ public class cutscene : MonoBehaviour {
 	void Update () {
 		if (cutscenenum == 0) {
 			// Timings count frames, so cutscene length depends on frame rate.
-			if (timer == 0) actors[0] = (GameObject)Instantiate(allobjects[0]);
+			if (timer == 0) actors[0] = Instantiate(allobjects[0]);
 			if (timer < 200) actors[0].transform.Translate (0f, 0.025f, 0f);
 			timer = timer + 1;
 			// At frame 200 the first actor is replaced by a second one that grows and rises until
 			// frame 400.
 			if (timer == 200) {
 				Destroy(actors[0]);
-				actors[0] = (GameObject)Instantiate(allobjects[1]);
+				actors[0] = Instantiate(allobjects[1]);
 			}
 			if (timer > 200) {
 				actors[0].transform.localScale = actors[0].transform.localScale + new Vector3 (0.01f, 0.01f);
@@ -56,12 +56,12 @@ public class cutscene : MonoBehaviour {
 			}
 		}
 		if (cutscenenum == 1) {
-			if (timer == 0) actors[0] = (GameObject)Instantiate(allobjects[2]);
-			if (timer == 200) actors[1] = (GameObject)Instantiate (allobjects[3]);
+			if (timer == 0) actors[0] = Instantiate(allobjects[2]);
+			if (timer == 200) actors[1] = Instantiate (allobjects[3]);
 			// Negating x each frame mirrors the sprite every frame while it shrinks by 1%.
 			if (timer > 200)actors[1].gameObject.transform.localScale = new Vector3(- actors[1].gameObject.transform.localScale.x * 0.99f, actors[1].gameObject.transform.localScale.y, actors[1].gameObject.transform.localScale.z );
 			timer++;
-			if (timer == 400) actors[2] = (GameObject)Instantiate (allobjects[4]);
+			if (timer == 400) actors[2] = Instantiate (allobjects[4]);
 			if (timer > 400 && timer < 675){
 				actors[0].gameObject.transform.Translate (0f, -0.1f, 0f);
 				actors[2].gameObject.transform.Translate (0f, -0.1f, 0f);
@@ -78,14 +78,14 @@ public class cutscene : MonoBehaviour {
 		}
 		if (cutscenenum == 2) {
 			if (timer == 0) {
-				actors[0] = (GameObject)Instantiate (allobjects[5]);
-				actors[1] = (GameObject)Instantiate (allobjects[6]);	
+				actors[0] = Instantiate (allobjects[5]);
+				actors[1] = Instantiate (allobjects[6]);	
 			}
-			if (timer == 200)actors[2] = (GameObject)Instantiate (allobjects[7]);
+			if (timer == 200)actors[2] = Instantiate (allobjects[7]);
 			if (timer >= 200 && timer < 250)actors[2].transform.Translate (-0.1f, -0.13f, 0f);
 			if (timer == 250) {
 				Destroy (actors [2]);
-				actors [2] = (GameObject)Instantiate (allobjects [8]);
+				actors [2] = Instantiate (allobjects [8]);
 			}
 			if (timer == 270){
 				Destroy (actors [0]);
@@ -95,10 +95,10 @@ public class cutscene : MonoBehaviour {
 			// Runs in the same frame as the destroy above, so the new actors replace the old ones
 			// in that frame.
 			if (timer == 270) {
-				actors [0] = (GameObject)Instantiate (allobjects [5]);
+				actors [0] = Instantiate (allobjects [5]);
 				actors[0].transform.Rotate(0f, 0f, 120f);
-				actors [1] = (GameObject)Instantiate (allobjects [9]);
-				actors [2] = (GameObject)Instantiate (allobjects [10]);
+				actors [1] = Instantiate (allobjects [9]);
+				actors [2] = Instantiate (allobjects [10]);
 				actors [0].transform.Translate (0, -5, 0);
 			}
 			if (timer > 270){
@@ -112,7 +112,7 @@ public class cutscene : MonoBehaviour {
 		}
 		if (cutscenenum == 3){
 			if (timer == 0){
-				actors[0] = (GameObject)Instantiate (allobjects[4]);
+				actors[0] = Instantiate (allobjects[4]);
 				actors[0].transform.position = new Vector3(0f, 0f, 0f);
 			}
 			timer++;
@@ -121,8 +121,8 @@ public class cutscene : MonoBehaviour {
 			if (timer >= 200 && timer < 300)actors[0].gameObject.transform.localScale = new Vector3(actors[0].gameObject.transform.localScale.x * 1.15f, actors[0].gameObject.transform.localScale.y * 1.15f, actors[0].gameObject.transform.localScale.z );
 			if (timer == 300){
 				Destroy(actors[0]);
-				actors[0] = (GameObject)Instantiate (allobjects[11]);
-				actors[1] = (GameObject)Instantiate (allobjects[12]);
+				actors[0] = Instantiate (allobjects[11]);
+				actors[1] = Instantiate (allobjects[12]);
 				music.Play();
 			}
 			if (timer > 300 && timer < 29500)actors[1].transform.Translate(0f, 0.005f, 0f);

@@ -81,7 +81,7 @@ public class Blue_star : MonoBehaviour {
 
 			// The range excludes 10, so rnd is 0 to 9; alarms and attacks both need at least ten
 			// entries.
-			rnd = (Random.Range (0, 10)); 
+			rnd = Random.Range (0, 10);
 					alarm = Instantiate(alarms[rnd]);
 					attackspawn=false;
 			if(goaway == true){goaway=false;this.transform.Translate(0,5.2F,0);}

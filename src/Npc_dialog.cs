@@ -136,7 +136,7 @@ public class Npc_dialog : MonoBehaviour {
 				}
 			}
 			if (type == 3) {
-				if ( (ram[data_pos]) == "1" ) {
+				if (ram[data_pos] == "1") {
 					Destroy (gameObject);
 				}
 			}

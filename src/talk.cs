@@ -288,16 +288,16 @@ public class talk : MonoBehaviour
                     if (int.Parse(player.GetComponent<Spaceship>().ram[125 + id]) >= 500)
                     {
                         // The box shows the price charged below, 2000 - rep.
-                        GUI.Box(new Rect(Screen.width * 0.75f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.1f), "" + ((2000 - (rep))), inv);
+                        GUI.Box(new Rect(Screen.width * 0.75f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.1f), "" + (2000 - rep), inv);
                         if (GUI.Button(new Rect(Screen.width * 0.75f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.1f), tradepic[2], inv))
                         {
 
                             // The check uses rep from the last Update, not the freshly parsed
                             // slot. Within a frame the two can differ after another button press.
-                            if ((int.Parse(player.GetComponent<Spaceship>().ram[39])) >= (2000 - (rep)))
+                            if (int.Parse(player.GetComponent<Spaceship>().ram[39]) >= 2000 - rep)
                             {
                                 player.GetComponent<Spaceship>().ram[125 + id] = "1000";
-                                player.GetComponent<Spaceship>().ram[39] = "" + ((int.Parse(player.GetComponent<Spaceship>().ram[39]))-(2000 - rep));
+                                player.GetComponent<Spaceship>().ram[39] = "" + (int.Parse(player.GetComponent<Spaceship>().ram[39]) - (2000 - rep));
                             }
 
                         }
